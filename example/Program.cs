@@ -16,7 +16,7 @@ public static class Scene
 	public static void Build()
 	{
 		GM gm = new GameObject("GM").AddComponent<GM>();
-		foreach (FieldInfo field in typeof(GM).GetFields(BindingFlags.Public | BindingFlags.Instance))
+		foreach (FieldInfo field in typeof(GM).GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
 		{
 			if (field.FieldType == typeof(GameObject))
 			{

@@ -226,7 +226,7 @@ public class GM : MonoBehaviour
 
 	private int speed = 20;
 
-	private float timerchallenge8 = 180f;
+	private float timerchallenge8 = 120f;
 
 	private float timern11 = 1f;
 
@@ -943,7 +943,7 @@ public class GM : MonoBehaviour
 				PlayerPrefs.SetInt("challange10", 1);
 				this.decribechallimg.SetActive(true);
 			}
-			// The 180-second countdown runs only on frames that reach this check: start menu
+			// The 120-second countdown runs only on frames that reach this check: start menu
 			// hidden, challenge 7 done and challenge 8 not done.
 			if (PlayerPrefs.GetInt("challange7") == 1 && PlayerPrefs.GetInt("challange8") == 0)
 			{

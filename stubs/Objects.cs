@@ -40,11 +40,6 @@ namespace UnityEngine
 			return base.GetHashCode();
 		}
 
-		public override string ToString()
-		{
-			return this.name;
-		}
-
 		/// <summary>
 		/// Adds a copy of a scene object named "name(Clone)" at the position, with the original's
 		/// active flag and sprite.
@@ -125,11 +120,6 @@ namespace UnityEngine
 	public class Component : Object
 	{
 		public GameObject gameObject;
-
-		public Transform transform
-		{
-			get { return this.gameObject.transform; }
-		}
 	}
 
 	public class Transform : Component

@@ -38,6 +38,13 @@ public static class Scene
 		}
 	}
 
+	/// <summary>Presses Escape for one frame.</summary>
+	public static void Escape()
+	{
+		Host.Pressed = KeyCode.Escape;
+		Host.RunFrame(1f / 60f);
+	}
+
 	/// <summary>Runs frames of 1/60 s for that long.</summary>
 	public static void Wait(float seconds)
 	{
@@ -100,8 +107,7 @@ public static class Program
 				PlayerPrefs.SetInt(words[1], int.Parse(words[2], CultureInfo.InvariantCulture));
 				break;
 			case "key" when words[1] == "escape":
-				Host.Pressed = KeyCode.Escape;
-				Host.RunFrame(1f / 60f);
+				Scene.Escape();
 				break;
 			case "wait":
 				Scene.Wait(float.Parse(words[1], CultureInfo.InvariantCulture));

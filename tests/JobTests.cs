@@ -33,12 +33,6 @@ public class JobTests
 		return Spawned(brickPrefabs);
 	}
 
-	internal static void Escape()
-	{
-		Host.Pressed = KeyCode.Escape;
-		Host.RunFrame(1f / 60f);
-	}
-
 	/// <summary>Plays from the start menu, as its button does, and waits for start().</summary>
 	internal static GM Playing()
 	{
@@ -191,19 +185,19 @@ public class JobTests
 		}
 		for (int i = 0; i < overlays.Length; i++)
 		{
-			Escape();
+			Scene.Escape();
 			Assert.Equal(overlays.Select((o, j) => j > i), overlays.Select(o => o.active));
 		}
 		Assert.False(gm.pausemenu.active || gm.exitmenu.active);
 		gm.play();
 		Scene.Wait(1.1f);
-		Escape();
+		Scene.Escape();
 		Assert.True(gm.pausemenu.active);
 		Assert.False(Moving() || gm.timerstart || gm.exitmenu.active);
 		gm.Resumed();
 		Assert.True(Moving() && gm.timerstart);
 		gm.Paused();
-		Escape();
+		Scene.Escape();
 		Assert.True(gm.exitmenu.active);
 	}
 

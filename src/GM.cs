@@ -316,10 +316,6 @@ public class GM : MonoBehaviour
 
 	private Vector3 clowdloc;
 
-	public GM()
-	{
-	}
-
 	public void Start()
 	{
 		// The timer stays stopped until start() or continues() sets it.
@@ -497,7 +493,6 @@ public class GM : MonoBehaviour
 
 	public void Setup()
 	{
-		Vector3 vector31;
 		this.ResetLocArray();
 		for (int i = 0; i < this.numbofbricklevel1; i++)
 		{
@@ -572,13 +567,12 @@ public class GM : MonoBehaviour
 					// excludes its upper bound.
 					if (this.lastBrickLoc.x <= 0f)
 					{
-						vector31 = new Vector3(this.diamoxloc, this.lastBrickLoc.y + (float)UnityEngine.Random.RandomRange(5, 9), 0f);
+						this.dimoLoc = new Vector3(this.diamoxloc, this.lastBrickLoc.y + (float)UnityEngine.Random.RandomRange(5, 9), 0f);
 					}
 					else
 					{
-						vector31 = new Vector3(-this.diamoxloc, this.lastBrickLoc.y + (float)UnityEngine.Random.RandomRange(5, 9), 0f);
+						this.dimoLoc = new Vector3(-this.diamoxloc, this.lastBrickLoc.y + (float)UnityEngine.Random.RandomRange(5, 9), 0f);
 					}
-					this.dimoLoc = vector31;
 					UnityEngine.Object.Instantiate(this.prefabdimo1, this.dimoLoc, Quaternion.identity);
 				}
 			}
@@ -623,98 +617,80 @@ public class GM : MonoBehaviour
 		int num = PlayerPrefs.GetInt("shape");
 		if (num == 1)
 		{
-			SpriteRenderer component = this.ball.GetComponent<SpriteRenderer>();
-			component.sprite = this.b1;
+			this.ball.GetComponent<SpriteRenderer>().sprite = this.b1;
 		}
 		if (num == 2)
 		{
-			SpriteRenderer spriteRenderer = this.ball.GetComponent<SpriteRenderer>();
-			spriteRenderer.sprite = this.b2;
+			this.ball.GetComponent<SpriteRenderer>().sprite = this.b2;
 		}
 		if (num == 3)
 		{
-			SpriteRenderer component1 = this.ball.GetComponent<SpriteRenderer>();
-			component1.sprite = this.b3;
+			this.ball.GetComponent<SpriteRenderer>().sprite = this.b3;
 		}
 		if (num == 4)
 		{
-			SpriteRenderer spriteRenderer1 = this.ball.GetComponent<SpriteRenderer>();
-			spriteRenderer1.sprite = this.b4;
+			this.ball.GetComponent<SpriteRenderer>().sprite = this.b4;
 		}
 		if (num == 5)
 		{
-			SpriteRenderer component2 = this.ball.GetComponent<SpriteRenderer>();
-			component2.sprite = this.b5;
+			this.ball.GetComponent<SpriteRenderer>().sprite = this.b5;
 		}
 		if (num == 6)
 		{
-			SpriteRenderer spriteRenderer2 = this.ball.GetComponent<SpriteRenderer>();
-			spriteRenderer2.sprite = this.b6;
+			this.ball.GetComponent<SpriteRenderer>().sprite = this.b6;
 		}
 		if (num == 7)
 		{
-			SpriteRenderer component3 = this.ball.GetComponent<SpriteRenderer>();
-			component3.sprite = this.b7;
+			this.ball.GetComponent<SpriteRenderer>().sprite = this.b7;
 		}
 		if (PlayerPrefs.GetInt("shape") == 8)
 		{
-			SpriteRenderer spriteRenderer3 = this.ball.GetComponent<SpriteRenderer>();
-			spriteRenderer3.sprite = this.b8;
+			this.ball.GetComponent<SpriteRenderer>().sprite = this.b8;
 		}
 		if (PlayerPrefs.GetInt("shape") == 9)
 		{
-			SpriteRenderer component4 = this.ball.GetComponent<SpriteRenderer>();
-			component4.sprite = this.b9;
+			this.ball.GetComponent<SpriteRenderer>().sprite = this.b9;
 		}
 		if (PlayerPrefs.GetInt("shape") == 10)
 		{
-			SpriteRenderer spriteRenderer4 = this.ball.GetComponent<SpriteRenderer>();
-			spriteRenderer4.sprite = this.b10;
+			this.ball.GetComponent<SpriteRenderer>().sprite = this.b10;
 		}
 		if (PlayerPrefs.GetInt("shape") == 11)
 		{
-			SpriteRenderer component5 = this.ball.GetComponent<SpriteRenderer>();
-			component5.sprite = this.b11;
+			this.ball.GetComponent<SpriteRenderer>().sprite = this.b11;
 		}
 		if (PlayerPrefs.GetInt("shape") == 12)
 		{
-			SpriteRenderer spriteRenderer5 = this.ball.GetComponent<SpriteRenderer>();
-			spriteRenderer5.sprite = this.b12;
+			this.ball.GetComponent<SpriteRenderer>().sprite = this.b12;
 		}
 		if (PlayerPrefs.GetInt("shape") == 13)
 		{
-			SpriteRenderer component6 = this.ball.GetComponent<SpriteRenderer>();
-			component6.sprite = this.b13;
+			this.ball.GetComponent<SpriteRenderer>().sprite = this.b13;
 		}
 		// Shapes 14 to 17 reuse sprites b4 to b7. Any other value, including the default 0, leaves
 		// the sprite unchanged.
 		if (PlayerPrefs.GetInt("shape") == 14)
 		{
-			SpriteRenderer spriteRenderer6 = this.ball.GetComponent<SpriteRenderer>();
-			spriteRenderer6.sprite = this.b4;
+			this.ball.GetComponent<SpriteRenderer>().sprite = this.b4;
 		}
 		if (PlayerPrefs.GetInt("shape") == 15)
 		{
-			SpriteRenderer component7 = this.ball.GetComponent<SpriteRenderer>();
-			component7.sprite = this.b5;
+			this.ball.GetComponent<SpriteRenderer>().sprite = this.b5;
 		}
 		if (PlayerPrefs.GetInt("shape") == 16)
 		{
-			SpriteRenderer spriteRenderer7 = this.ball.GetComponent<SpriteRenderer>();
-			spriteRenderer7.sprite = this.b6;
+			this.ball.GetComponent<SpriteRenderer>().sprite = this.b6;
 		}
 		if (PlayerPrefs.GetInt("shape") == 17)
 		{
-			SpriteRenderer component8 = this.ball.GetComponent<SpriteRenderer>();
-			component8.sprite = this.b7;
+			this.ball.GetComponent<SpriteRenderer>().sprite = this.b7;
 		}
 	}
 
 	private Vector3 GetNextBrickLoc(Vector3 lastlocatoin)
 	{
 		Vector3 vector3 = new Vector3();
-		float single = this.Getxloc(lastlocatoin.x);
-		vector3.x = single;
+		vector3.x = this.Getxloc(lastlocatoin.x);
 		// Random.value * 10 adds at most 10, which is below every ydistancebetweenbrick value in
 		// this class (the smallest is 15), so the ranged draw below always replaces it. Example
 		// with the first band: the gap is drawn from 30 to 65.
@@ -1201,8 +1177,7 @@ public class GM : MonoBehaviour
 			this.stimer = false;
 			this.Timercontinue2.SetActive(false);
 		}
-		float single = this.timertxt / 1000f;
-		this.Timercontinue.text = string.Concat(string.Empty, single.ToString("00"));
+		this.Timercontinue.text = string.Concat(string.Empty, (this.timertxt / 1000f).ToString("00"));
 	}
 
 	public void clowd()

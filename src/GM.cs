@@ -567,11 +567,11 @@ public class GM : MonoBehaviour
 					// excludes its upper bound.
 					if (this.lastBrickLoc.x <= 0f)
 					{
-						this.dimoLoc = new Vector3(this.diamoxloc, this.lastBrickLoc.y + (float)UnityEngine.Random.RandomRange(5, 9), 0f);
+						this.dimoLoc = new Vector3(this.diamoxloc, this.lastBrickLoc.y + UnityEngine.Random.RandomRange(5, 9), 0f);
 					}
 					else
 					{
-						this.dimoLoc = new Vector3(-this.diamoxloc, this.lastBrickLoc.y + (float)UnityEngine.Random.RandomRange(5, 9), 0f);
+						this.dimoLoc = new Vector3(-this.diamoxloc, this.lastBrickLoc.y + UnityEngine.Random.RandomRange(5, 9), 0f);
 					}
 					UnityEngine.Object.Instantiate(this.prefabdimo1, this.dimoLoc, Quaternion.identity);
 				}
@@ -874,14 +874,14 @@ public class GM : MonoBehaviour
 		// than in the field.
 		this.diamons = PlayerPrefs.GetInt("diamons");
 		this.diamons++;
-		this.diamotxt.text = string.Concat(string.Empty, this.diamons);
+		this.diamotxt.text = this.diamons.ToString();
 		PlayerPrefs.SetInt("diamons", this.diamons);
 	}
 
 	public void GOmenudata()
 	{
-		this.diamoGOmenu.text = string.Concat(string.Empty, PlayerPrefs.GetInt("diamons"));
-		this.ScoreGOmenu.text = string.Concat(string.Empty, this.scoreGo);
+		this.diamoGOmenu.text = PlayerPrefs.GetInt("diamons").ToString();
+		this.ScoreGOmenu.text = this.scoreGo.ToString();
 	}
 
 	public void passchall1()
@@ -1025,52 +1025,52 @@ public class GM : MonoBehaviour
 	{
 		if (PlayerPrefs.GetInt("challange1") == 1)
 		{
-			this.complatedchallengepush.text = string.Concat("COMPLETED CHALLENGES\n1/10");
+			this.complatedchallengepush.text = "COMPLETED CHALLENGES\n1/10";
 			this.nextchallengepush.text = "CHALLENGE 2\nSCORE 30 POINT ";
 		}
 		if (PlayerPrefs.GetInt("challange2") == 1)
 		{
-			this.complatedchallengepush.text = string.Concat("COMPLETED CHALLENGES\n2/10");
+			this.complatedchallengepush.text = "COMPLETED CHALLENGES\n2/10";
 			this.nextchallengepush.text = "CHALLENGE 3\nCRUSH BRICKS # 5 ";
 		}
 		if (PlayerPrefs.GetInt("challange3") == 1)
 		{
-			this.complatedchallengepush.text = string.Concat("COMPLETED CHALLENGES\n3/10");
+			this.complatedchallengepush.text = "COMPLETED CHALLENGES\n3/10";
 			this.nextchallengepush.text = "CHALLENGE 4\nGet 5 DIAMONDS";
 		}
 		if (PlayerPrefs.GetInt("challange4") == 1)
 		{
-			this.complatedchallengepush.text = string.Concat("COMPLETED CHALLENGES\n4/10");
+			this.complatedchallengepush.text = "COMPLETED CHALLENGES\n4/10";
 			this.nextchallengepush.text = "CHALLENGE 5\nPLAY 4 GAMES ";
 		}
 		if (PlayerPrefs.GetInt("challange5") == 1)
 		{
-			this.complatedchallengepush.text = string.Concat("COMPLETED CHALLENGES\n5/10");
+			this.complatedchallengepush.text = "COMPLETED CHALLENGES\n5/10";
 			this.nextchallengepush.text = "CHALLENGE 6\nCHANGE YOUR BEST SCORE ";
 		}
 		if (PlayerPrefs.GetInt("challange6") == 1)
 		{
-			this.complatedchallengepush.text = string.Concat("COMPLETED CHALLENGES\n6/10");
+			this.complatedchallengepush.text = "COMPLETED CHALLENGES\n6/10";
 			this.nextchallengepush.text = "CHALLENGE7\nCOLLECT 3 DIAMONDS";
 		}
 		if (PlayerPrefs.GetInt("challange7") == 1)
 		{
-			this.complatedchallengepush.text = string.Concat("COMPLETED CHALLENGES\n7/10");
+			this.complatedchallengepush.text = "COMPLETED CHALLENGES\n7/10";
 			this.nextchallengepush.text = "CHALLENGE 8\nPLAY GAME FOR 120 SEC NOT DIE";
 		}
 		if (PlayerPrefs.GetInt("challange8") == 1)
 		{
-			this.complatedchallengepush.text = string.Concat("COMPLETED CHALLENGES\n8/10");
+			this.complatedchallengepush.text = "COMPLETED CHALLENGES\n8/10";
 			this.nextchallengepush.text = "CHALLENGE 9\nPASS 50 BRICKS ";
 		}
 		if (PlayerPrefs.GetInt("challange9") == 1)
 		{
-			this.complatedchallengepush.text = string.Concat("COMPLETED CHALLENGES\n9/10");
+			this.complatedchallengepush.text = "COMPLETED CHALLENGES\n9/10";
 			this.nextchallengepush.text = "CHALLENGE 10\nGET 100 DIAMONDS";
 		}
 		if (PlayerPrefs.GetInt("challange10") == 1)
 		{
-			this.complatedchallengepush.text = string.Concat("COMPLETED CHALLENGES\n10/10");
+			this.complatedchallengepush.text = "COMPLETED CHALLENGES\n10/10";
 			this.nextchallengepush.text = "Congratulation";
 		}
 	}
@@ -1079,7 +1079,7 @@ public class GM : MonoBehaviour
 	{
 		this.yofcrock = this.ball.transform.position.y + 20f;
 		this.xofrock = UnityEngine.Random.RandomRange(-6.8f, 6.8f);
-		this.speeds.text = string.Concat("+", this.txtspeed);
+		this.speeds.text = "+" + this.txtspeed;
 		if (this.timerstart)
 		{
 			this.timerofspeeds += Time.deltaTime;
@@ -1092,10 +1092,10 @@ public class GM : MonoBehaviour
 			this.speed += 2;
 			this.timerofspeeds = 0f;
 		}
-		this.speeds.text = string.Concat("+", this.speed);
+		this.speeds.text = "+" + this.speed;
 		// Shows the elapsed seconds divided by 10, rounded and padded to two digits. For example,
 		// 125 seconds displays as 13.
-		this.Timer.text = string.Concat(string.Empty, (this.timertxt / 10f).ToString("00"));
+		this.Timer.text = (this.timertxt / 10f).ToString("00");
 		return this.speed;
 	}
 
@@ -1177,7 +1177,7 @@ public class GM : MonoBehaviour
 			this.stimer = false;
 			this.Timercontinue2.SetActive(false);
 		}
-		this.Timercontinue.text = string.Concat(string.Empty, (this.timertxt / 1000f).ToString("00"));
+		this.Timercontinue.text = (this.timertxt / 1000f).ToString("00");
 	}
 
 	public void clowd()

@@ -373,42 +373,42 @@ public class GM : MonoBehaviour
 	{
 		// The sprite is set on the renderer of the rocks prefab, so every rock instantiated
 		// afterwards carries it until the next change.
-		SpriteRenderer component = this.rocks.GetComponent<SpriteRenderer>();
-		float single = UnityEngine.Random.value * 10f;
-		if (single > 0f && single < 1f)
+		SpriteRenderer rockRenderer = this.rocks.GetComponent<SpriteRenderer>();
+		float roll = UnityEngine.Random.value * 10f;
+		if (roll > 0f && roll < 1f)
 		{
 			this.prefabBrick = this.balcony;
-			component.sprite = this.rock1;
+			rockRenderer.sprite = this.rock1;
 		}
-		if (single > 1f && single < 2f)
+		if (roll > 1f && roll < 2f)
 		{
 			this.prefabBrick = this.window;
-			component.sprite = this.rock2;
+			rockRenderer.sprite = this.rock2;
 		}
-		if (single > 2f && single < 3f)
+		if (roll > 2f && roll < 3f)
 		{
 			this.prefabBrick = this.farnda;
-			component.sprite = this.rock3;
+			rockRenderer.sprite = this.rock3;
 		}
-		if (single > 3f && single < 4f)
+		if (roll > 3f && roll < 4f)
 		{
 			this.prefabBrick = this.farnda;
-			component.sprite = this.rock4;
+			rockRenderer.sprite = this.rock4;
 		}
-		if (single > 4f && single < 5f)
+		if (roll > 4f && roll < 5f)
 		{
 			this.prefabBrick = this.balcony;
-			component.sprite = this.rock5;
+			rockRenderer.sprite = this.rock5;
 		}
 	}
 
 	public void Setup2()
 	{
 		this.ResetLocArray();
-		// Integer RandomRange excludes its upper bound, so num is 1..3 and num1 is 0..3. One or
-		// two of the five bricks get a diamond, and only num1 can pick the first brick.
-		int num = UnityEngine.Random.RandomRange(1, 4);
-		int num1 = UnityEngine.Random.RandomRange(0, 4);
+		// Integer RandomRange excludes its upper bound, so diamondAt is 1..3 and diamondAt2 is 0..3.
+		// One or two of the five bricks get a diamond, and only diamondAt2 can pick the first brick.
+		int diamondAt = UnityEngine.Random.RandomRange(1, 4);
+		int diamondAt2 = UnityEngine.Random.RandomRange(0, 4);
 		for (int i = 0; i < 5; i++)
 		{
 			this.blockshaperandmization();
@@ -423,7 +423,7 @@ public class GM : MonoBehaviour
 				this.challnge3 = UnityEngine.Object.Instantiate(this.prefabBrick, this.lastBrickLoc, Quaternion.identity) as GameObject;
 				UnityEngine.Object.Instantiate(this.rocks, new Vector3(UnityEngine.Random.Range(-3.5f, 3.5f), this.lastBrickLoc.y, this.lastBrickLoc.z), Quaternion.identity);
 			}
-			if (i == num || i == num1)
+			if (i == diamondAt || i == diamondAt2)
 			{
 				if (this.lastBrickLoc.x <= 0f)
 				{
@@ -463,32 +463,32 @@ public class GM : MonoBehaviour
 
 	public Vector3 setuprocks()
 	{
-		Vector3 vector3 = new Vector3();
+		Vector3 rockLoc;
 		if (this.lastBrickLoc.x <= 0f)
 		{
 			// The x is drawn from -2 to 2 on either side.
-			vector3 = new Vector3(UnityEngine.Random.Range(-2f, 2f), this.lastBrickLoc.y, this.lastBrickLoc.z);
+			rockLoc = new Vector3(UnityEngine.Random.Range(-2f, 2f), this.lastBrickLoc.y, this.lastBrickLoc.z);
 		}
 		else
 		{
-			vector3 = new Vector3(UnityEngine.Random.Range(-2f, 2f), this.lastBrickLoc.y, this.lastBrickLoc.z);
+			rockLoc = new Vector3(UnityEngine.Random.Range(-2f, 2f), this.lastBrickLoc.y, this.lastBrickLoc.z);
 		}
-		return vector3;
+		return rockLoc;
 	}
 
 	public Vector3 setupdiamond()
 	{
-		Vector3 vector3 = new Vector3();
+		Vector3 diamondLoc;
 		if (this.lastBrickLoc.x <= 0f)
 		{
 			// Uses the same opposite-side rule as Setup, but at a fixed 5 units above the brick.
-			vector3 = new Vector3(this.diamoxloc, this.lastBrickLoc.y + 5f, 0f);
+			diamondLoc = new Vector3(this.diamoxloc, this.lastBrickLoc.y + 5f, 0f);
 		}
 		else
 		{
-			vector3 = new Vector3(-this.diamoxloc, this.lastBrickLoc.y + 5f, 0f);
+			diamondLoc = new Vector3(-this.diamoxloc, this.lastBrickLoc.y + 5f, 0f);
 		}
-		return vector3;
+		return diamondLoc;
 	}
 
 	public void Setup()
@@ -557,10 +557,10 @@ public class GM : MonoBehaviour
 			}
 			if (i % this.diamondlevel1 == 0)
 			{
-				float single = this.lastBrickLoc.y * UnityEngine.Random.value;
+				float scaledY = this.lastBrickLoc.y * UnityEngine.Random.value;
 				// The product equals y only when Random.value is exactly 1 or y is 0. Those cases
 				// skip the diamond.
-				if (single != this.lastBrickLoc.y)
+				if (scaledY != this.lastBrickLoc.y)
 				{
 					// The diamond goes on the side opposite the brick, with an x of 0 counting as
 					// left. It sits 5 to 8 units above the brick, since integer RandomRange
@@ -614,32 +614,32 @@ public class GM : MonoBehaviour
 
 	private void ballshape()
 	{
-		int num = PlayerPrefs.GetInt("shape");
-		if (num == 1)
+		int shape = PlayerPrefs.GetInt("shape");
+		if (shape == 1)
 		{
 			this.ball.GetComponent<SpriteRenderer>().sprite = this.b1;
 		}
-		if (num == 2)
+		if (shape == 2)
 		{
 			this.ball.GetComponent<SpriteRenderer>().sprite = this.b2;
 		}
-		if (num == 3)
+		if (shape == 3)
 		{
 			this.ball.GetComponent<SpriteRenderer>().sprite = this.b3;
 		}
-		if (num == 4)
+		if (shape == 4)
 		{
 			this.ball.GetComponent<SpriteRenderer>().sprite = this.b4;
 		}
-		if (num == 5)
+		if (shape == 5)
 		{
 			this.ball.GetComponent<SpriteRenderer>().sprite = this.b5;
 		}
-		if (num == 6)
+		if (shape == 6)
 		{
 			this.ball.GetComponent<SpriteRenderer>().sprite = this.b6;
 		}
-		if (num == 7)
+		if (shape == 7)
 		{
 			this.ball.GetComponent<SpriteRenderer>().sprite = this.b7;
 		}
@@ -687,19 +687,19 @@ public class GM : MonoBehaviour
 		}
 	}
 
-	private Vector3 GetNextBrickLoc(Vector3 lastlocatoin)
+	private Vector3 GetNextBrickLoc(Vector3 lastlocation)
 	{
-		Vector3 vector3 = new Vector3();
-		vector3.x = this.Getxloc(lastlocatoin.x);
+		Vector3 nextLoc = new Vector3();
+		nextLoc.x = this.Getxloc(lastlocation.x);
 		// Random.value * 10 adds at most 10, which is below every ydistancebetweenbrick value in
 		// this class (the smallest is 15), so the ranged draw below always replaces it. Example
 		// with the first band: the gap is drawn from 30 to 65.
-		vector3.y = lastlocatoin.y + UnityEngine.Random.value * 10f;
-		if (vector3.y - lastlocatoin.y < this.ydistancebetweenbrick)
+		nextLoc.y = lastlocation.y + UnityEngine.Random.value * 10f;
+		if (nextLoc.y - lastlocation.y < this.ydistancebetweenbrick)
 		{
-			vector3.y = lastlocatoin.y + UnityEngine.Random.Range(this.yrangf, this.yrangl);
+			nextLoc.y = lastlocation.y + UnityEngine.Random.Range(this.yrangf, this.yrangl);
 		}
-		return vector3;
+		return nextLoc;
 	}
 
 	/// <summary>
@@ -709,27 +709,27 @@ public class GM : MonoBehaviour
 	/// </summary>
 	public float Getxloc(float oldlocation)
 	{
-		float value = 0f;
-		int num = 0;
+		float newlocation = 0f;
+		int slot = 0;
 		// Three filled slots mean three results in a row kept the same side, so the side is forced
 		// over. Example from x = -13: the results -13, -13, -13 fill slots 2, 1 and 0, and the
 		// fourth call returns 13.
 		if (this.xloc[2] != 0f && this.xloc[1] != 0f && this.xloc[0] != 0f)
 		{
-			value = oldlocation * -1f;
+			newlocation = oldlocation * -1f;
 			this.ResetLocArray();
 		}
 		else if (UnityEngine.Random.value < 0.5f)
 		{
-			value = oldlocation * -1f;
+			newlocation = oldlocation * -1f;
 		}
 		else
 		{
-			value = oldlocation;
+			newlocation = oldlocation;
 		}
 		// Any flip starts a new run. An old location of 0 mirrors to 0, so it never counts as a
 		// flip.
-		if (value != oldlocation)
+		if (newlocation != oldlocation)
 		{
 			this.ResetLocArray();
 		}
@@ -739,31 +739,31 @@ public class GM : MonoBehaviour
 			{
 				if (this.xloc[0] != 0f)
 				{
-					num = 0;
+					slot = 0;
 				}
 				else
 				{
-					num = 0;
+					slot = 0;
 				}
 			}
 			else
 			{
-				num = 1;
+				slot = 1;
 			}
 		}
 		else
 		{
-			num = 2;
+			slot = 2;
 		}
-		if (value < 0f)
+		if (newlocation < 0f)
 		{
-			this.xloc[num] = 2f;
+			this.xloc[slot] = 2f;
 		}
 		else
 		{
-			this.xloc[num] = 1f;
+			this.xloc[slot] = 1f;
 		}
-		return value;
+		return newlocation;
 	}
 
 	public void LoseLife()
@@ -848,16 +848,16 @@ public class GM : MonoBehaviour
 	public void highscore(int score)
 	{
 		this.scoreGo = score;
-		int num = PlayerPrefs.GetInt("High Score");
+		int storedBest = PlayerPrefs.GetInt("High Score");
 		// The in-memory best moves only when this score beats it, and it is then raised to the
 		// stored best if that is higher. Example: with a stored 40, a score of 30 gives 40 and no
 		// challenge, while a score of 50 gives 50 and can complete challenge 6.
 		if (this.hscore < score)
 		{
 			this.hscore = score;
-			if (this.hscore < num)
+			if (this.hscore < storedBest)
 			{
-				this.hscore = num;
+				this.hscore = storedBest;
 			}
 			else if (PlayerPrefs.GetInt("challange5") == 1 && PlayerPrefs.GetInt("challange6") == 0)
 			{
@@ -1212,32 +1212,32 @@ public class GM : MonoBehaviour
 
 	public void checkkiteshape()
 	{
-		int num = PlayerPrefs.GetInt("shape");
-		if (num == 1)
+		int shape = PlayerPrefs.GetInt("shape");
+		if (shape == 1)
 		{
 			this.kitegragment = this.kitegragment;
 		}
-		if (num == 2)
+		if (shape == 2)
 		{
 			this.kitegragment = this.kitegragment1;
 		}
-		if (num == 3)
+		if (shape == 3)
 		{
 			this.kitegragment = this.kitegragment2;
 		}
-		if (num == 4)
+		if (shape == 4)
 		{
 			this.kitegragment = this.kitegragment3;
 		}
-		if (num == 5)
+		if (shape == 5)
 		{
 			this.kitegragment = this.kitegragment4;
 		}
-		if (num == 6)
+		if (shape == 6)
 		{
 			this.kitegragment = this.kitegragment5;
 		}
-		if (num == 7)
+		if (shape == 7)
 		{
 			this.kitegragment = this.kitegragment6;
 		}

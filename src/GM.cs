@@ -228,7 +228,7 @@ public class GM : MonoBehaviour
 
 	private float timerchallenge8 = 120f;
 
-	private float timern11 = 1f;
+	private float timerofbanner = 1f;
 
 	private float timern22 = 0.5f;
 
@@ -264,13 +264,13 @@ public class GM : MonoBehaviour
 
 	private int scoreGo;
 
-	private float satarttime = 3f;
+	private float starttime = 3f;
 
 	public GameObject pausemenu;
 
 	public GameObject exitmenu;
 
-	private float yofcrock;
+	private float yofrock;
 
 	private float xofrock;
 
@@ -953,11 +953,11 @@ public class GM : MonoBehaviour
 		{
 			// The challenge banner stays up for 1 second. On the frame it closes, Update returns
 			// early and skips the rest of its work.
-			this.timern11 = this.timern11 - Time.deltaTime;
-			if (this.timern11 <= 0f)
+			this.timerofbanner = this.timerofbanner - Time.deltaTime;
+			if (this.timerofbanner <= 0f)
 			{
 				this.decribechallimg.SetActive(false);
-				this.timern11 = 1f;
+				this.timerofbanner = 1f;
 				return;
 			}
 		}
@@ -1077,7 +1077,7 @@ public class GM : MonoBehaviour
 
 	public int movements()
 	{
-		this.yofcrock = this.ball.transform.position.y + 20f;
+		this.yofrock = this.ball.transform.position.y + 20f;
 		this.xofrock = UnityEngine.Random.RandomRange(-6.8f, 6.8f);
 		this.speeds.text = "+" + this.txtspeed;
 		if (this.timerstart)

@@ -771,6 +771,7 @@ public class GM : MonoBehaviour
 		this.timerstart = false;
 		this.destroykite();
 		this.IncreaseTime = false;
+		this.timerchallenge8 = 120f;
 		this.timershow.SetActive(false);
 		this.speedshow.SetActive(false);
 		this.CheckGameOver();
@@ -919,11 +920,12 @@ public class GM : MonoBehaviour
 				PlayerPrefs.SetInt("challange10", 1);
 				this.decribechallimg.SetActive(true);
 			}
-			// The 120-second countdown runs only on frames that reach this check: start menu
-			// hidden, challenge 7 done and challenge 8 not done.
+			// The 120-second countdown runs only while the game is in play (bricks moving) on frames
+			// that reach this check: start menu hidden, challenge 7 done and challenge 8 not done.
+			// A death starts it again from 120 s.
 			if (PlayerPrefs.GetInt("challange7") == 1 && PlayerPrefs.GetInt("challange8") == 0)
 			{
-				this.IncreaseTime = true;
+				this.IncreaseTime = Bricks.moves;
 				this.timerofchallange8.active = true;
 				if (this.IncreaseTime)
 				{

@@ -298,8 +298,7 @@ public class JobTests
 	[Fact]
 	public void Challenges()
 	{
-		GM gm = Fresh();
-		gm.startmenu.SetActive(false);
+		GM gm = Playing();
 		(string key, int value, string challenge)[] steps =
 		{
 			("score30point", 1, "challange2"), ("crushbrick5", 1, "challange3"), ("dimoch4", 5, "challange4"),
@@ -317,8 +316,18 @@ public class JobTests
 		}
 		Assert.Equal("COMPLETED CHALLENGES\n7/10", gm.complatedchallengepush.text);
 		Assert.Equal("CHALLENGE 8\nPLAY GAME FOR 120 SEC NOT DIE", gm.nextchallengepush.text);
-		// Challenge 8's countdown began with challenge 7, 1.05 s ago: open at about 119.5 s, done at 120.5 s.
-		Scene.Wait(118.45f);
+		// Challenge 8's countdown runs only in play: a pause holds it, and a death starts it again once
+		// play resumes, about 3 s after the continue; open at about 119.5 s, done at 120.5 s.
+		gm.Paused();
+		Scene.Wait(130f);
+		Assert.Equal(0, PlayerPrefs.GetInt("challange8"));
+		gm.Resumed();
+		Scene.Wait(1f);
+		PlayerPrefs.SetInt("death", 1);
+		gm.LoseLife();
+		Scene.Wait(2.1f);
+		gm.continues();
+		Scene.Wait(122.5f);
 		Assert.Equal(0, PlayerPrefs.GetInt("challange8"));
 		Assert.True(gm.timerofchallange8.active);
 		Scene.Wait(1.05f);

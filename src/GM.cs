@@ -502,28 +502,28 @@ public class GM : MonoBehaviour
 			}
 			// These assignments persist after Setup ends, so later GetNextBrickLoc calls from
 			// Setup2 and setupbricks use whichever band ran last.
-			if (this.numbofbricklevel2 < i && i < this.numbofbricklevel3)
+			if (this.numbofbricklevel2 <= i && i < this.numbofbricklevel3)
 			{
 				this.ydistancebetweenbrick = this.ydistancebetweenbrick2;
 				this.yrangf = this.yrangf2;
 				this.yrangl = this.yrangl2;
 				this.lastBrickLoc = this.GetNextBrickLoc(this.lastBrickLoc);
 			}
-			if (this.numbofbricklevel3 < i && i < this.numbofbricklevel4)
+			if (this.numbofbricklevel3 <= i && i < this.numbofbricklevel4)
 			{
 				this.ydistancebetweenbrick = this.ydistancebetweenbrick3;
 				this.yrangf = this.yrangf3;
 				this.yrangl = this.yrangl3;
 				this.lastBrickLoc = this.GetNextBrickLoc(this.lastBrickLoc);
 			}
-			if (this.numbofbricklevel4 < i && i < this.numbofbricklevel5)
+			if (this.numbofbricklevel4 <= i && i < this.numbofbricklevel5)
 			{
 				this.ydistancebetweenbrick = this.ydistancebetweenbrick4;
 				this.yrangf = this.yrangf4;
 				this.yrangl = this.yrangl4;
 				this.lastBrickLoc = this.GetNextBrickLoc(this.lastBrickLoc);
 			}
-			if (this.numbofbricklevel5 < i && i < this.numbofbricklevel6)
+			if (this.numbofbricklevel5 <= i && i < this.numbofbricklevel6)
 			{
 				this.ydistancebetweenbrick = this.ydistancebetweenbrick5;
 				this.yrangf = this.yrangf5;

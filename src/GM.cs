@@ -1179,7 +1179,7 @@ public class GM : MonoBehaviour
 			this.stimer = false;
 			this.Timercontinue2.SetActive(false);
 		}
-		this.Timercontinue.text = (this.timertxt / 1000f).ToString("00");
+		this.Timercontinue.text = this.timer3sec.ToString("00");
 	}
 
 	public void clowd()

@@ -276,6 +276,8 @@ public class GM : MonoBehaviour
 
 	public GameObject kitegragment;
 
+	private GameObject kitegragmentshape1;
+
 	public GameObject kitegragment1;
 
 	public GameObject kitegragment2;
@@ -320,6 +322,8 @@ public class GM : MonoBehaviour
 	{
 		// The timer stays stopped until start() or continues() sets it.
 		this.timerstart = false;
+		// Keeps the scene's fragment for shape 1, since checkkiteshape replaces kitegragment.
+		this.kitegragmentshape1 = this.kitegragment;
 	}
 
 	private void Awake()
@@ -1217,7 +1221,7 @@ public class GM : MonoBehaviour
 		int shape = PlayerPrefs.GetInt("shape");
 		if (shape == 1)
 		{
-			this.kitegragment = this.kitegragment;
+			this.kitegragment = this.kitegragmentshape1;
 		}
 		if (shape == 2)
 		{

@@ -855,8 +855,9 @@ public class GM : MonoBehaviour
 		this.scoreGo = score;
 		int storedBest = PlayerPrefs.GetInt("High Score");
 		// The in-memory best moves only when this score beats it, and it is then raised to the
-		// stored best if that is higher. Example: with a stored 40, a score of 30 gives 40 and no
-		// challenge, while a score of 50 gives 50 and can complete challenge 6.
+		// stored best if that is higher, and stored. A score that does not beat it stores nothing,
+		// so a new scene's 0 leaves the stored best. Example: with a stored 40, a score of 30
+		// gives 40 and no challenge, while a score of 50 gives 50 and can complete challenge 6.
 		if (this.hscore < score)
 		{
 			this.hscore = score;
@@ -869,8 +870,8 @@ public class GM : MonoBehaviour
 				PlayerPrefs.SetInt("challange6", 1);
 				this.decribechallimg.SetActive(true);
 			}
+			PlayerPrefs.SetInt("High Score", this.hscore);
 		}
-		PlayerPrefs.SetInt("High Score", this.hscore);
 	}
 
 	public void Destroydimons()

@@ -286,6 +286,8 @@ public class JobTests
 		GM gm = Fresh();
 		PlayerPrefs.SetInt("High Score", 40);
 		PlayerPrefs.SetInt("challange5", 1);
+		gm.highscore(0);
+		Assert.Equal(40, PlayerPrefs.GetInt("High Score"));
 		gm.highscore(30);
 		Assert.Equal(40, PlayerPrefs.GetInt("High Score"));
 		Assert.Equal(0, PlayerPrefs.GetInt("challange6"));
